@@ -1,6 +1,5 @@
 // Written by hand in place of what Silverlight's markup compiler generates from App.xaml.
 using System;
-using System.Windows;
 
 namespace SilverlightApplication3
 {
