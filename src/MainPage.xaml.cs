@@ -121,10 +121,7 @@ namespace SilverlightApplication3
                 rt.CenterX = image1.Width * 0.5;
                 rt.CenterY = image1.Height * 0.5;
                 rt.Angle = angle;
-                WriteableBitmap wb = new WriteableBitmap(image1, rt);
-                image1.Source = wb;
-                wb = null;
-                GC.Collect();
+                image1.RenderTransform = rt;
             }
             catch (Exception)
             { 

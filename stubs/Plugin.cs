@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
 
 namespace SilverlightApplication3
@@ -32,7 +31,7 @@ namespace SilverlightApplication3
                 }
                 if (element is Image arrow)
                 {
-                    var turn = (RotateTransform)((WriteableBitmap)arrow.Source).Transform;
+                    var turn = (RotateTransform)arrow.RenderTransform;
                     Console.WriteLine($"arrow at {arrow.Margin.Left},{arrow.Margin.Top} turned {turn.Angle} degrees");
                 }
             }

@@ -125,7 +125,10 @@ namespace System.Windows
         public void SetValue(DependencyProperty dp, object value) => GetType().GetProperty(dp.Name).SetValue(this, value);
     }
 
-    public class UIElement : DependencyObject { }
+    public class UIElement : DependencyObject
+    {
+        public Transform RenderTransform { get; set; }
+    }
 
     public class FrameworkElement : UIElement
     {
@@ -257,14 +260,6 @@ namespace System.Windows.Media.Imaging
     {
         public BitmapImage(Uri uriSource) { UriSource = uriSource; }
         public Uri UriSource { get; set; }
-    }
-
-    // Keeps the element and the transform that it would be drawn with.
-    public class WriteableBitmap : ImageSource
-    {
-        public WriteableBitmap(UIElement element, Transform transform) { Element = element; Transform = transform; }
-        public UIElement Element { get; }
-        public Transform Transform { get; }
     }
 }
 

@@ -35,7 +35,8 @@ namespace SilverlightApplication3.Tests
             Assert.Equal(new Point(10, 10), Assert.IsType<Path>(page.LayoutRoot.Children[16]).Data.Figures[0].StartPoint);
             var arrow = Assert.IsType<Image>(page.LayoutRoot.Children[17]);
             Assert.Equal(new Thickness(200, 200, 0, 0), arrow.Margin);
-            var turn = Assert.IsType<RotateTransform>(Assert.IsType<WriteableBitmap>(arrow.Source).Transform);
+            Assert.Equal("arrow.jpg", Assert.IsType<BitmapImage>(arrow.Source).UriSource.OriginalString);
+            var turn = Assert.IsType<RotateTransform>(arrow.RenderTransform);
             Assert.Equal((18.0, 16.0, 89.712), (turn.CenterX, turn.CenterY, turn.Angle));
         }
 
