@@ -17,9 +17,9 @@ namespace SilverlightApplication3
         private void button1_Click(object sender, RoutedEventArgs e)
         {
             textBox1.Text = "";
-            Path BQ = new Path();
-            BQ.Stroke = new SolidColorBrush(Color.FromArgb(100, 255, 100, 255));
-            BQ.StrokeThickness = 2;
+            Path bezierPath = new Path();
+            bezierPath.Stroke = new SolidColorBrush(Color.FromArgb(100, 255, 100, 255));
+            bezierPath.StrokeThickness = 2;
             QuadraticBezierSegment bezierSegment = new QuadraticBezierSegment();
             // Text is parsed with the current culture. Text that is not a number throws here,
             // before anything is added to the grid, and the exception reaches the app-wide
@@ -31,9 +31,9 @@ namespace SilverlightApplication3
             myPathFigure.Segments.Add(bezierSegment);
             PathGeometry myPathGeometry = new PathGeometry();
             myPathGeometry.Figures.Add(myPathFigure);
-            BQ.Data = myPathGeometry;
+            bezierPath.Data = myPathGeometry;
             // Each click adds another path and arrow. Earlier drawings stay in the grid.
-            LayoutRoot.Children.Add(BQ);
+            LayoutRoot.Children.Add(bezierPath);
             Beziercoordinates(myPathFigure.StartPoint, bezierSegment.Point1, bezierSegment.Point2);
         }
         //Function used to get coordinates using Bezier curve Q(T)=(1-t)^2 * p0 +2t(1-t)*p1 +t^2 * p2 
@@ -43,19 +43,19 @@ namespace SilverlightApplication3
             double py = 0;
             double oldPX = 0;
             double oldPY = 0;
-            double Angle1 = 0;
+            double angle = 0;
             // Runs twice, at t = 0.99 and t = 1. The 1.001 bound keeps the second pass if the sum
             // lands just above 1.
-            for (double num = .99; num < 1.001; num = num + .01)
+            for (double t = .99; t < 1.001; t = t + .01)
             {
-                px = (double)((1 - num) * (1 - num)) * p0.X + 2 * num * (1 - num) * p1.X + num * num * p2.X;
-                py = (double)((1 - num) * (1 - num)) * p0.Y + 2 * num * (1 - num) * p1.Y + num * num * p2.Y;
+                px = (double)((1 - t) * (1 - t)) * p0.X + 2 * t * (1 - t) * p1.X + t * t * p2.X;
+                py = (double)((1 - t) * (1 - t)) * p0.Y + 2 * t * (1 - t) * p1.Y + t * t * p2.Y;
                 px = Math.Round(px, 3);
                 py = Math.Round(py, 3);
                 // oldPX and oldPY start at 0, so the first angle is taken from the origin. Only
                 // the last angle, from t = 0.99 to t = 1, turns the arrow.
-                Angle1 = Math.Round(Angle(oldPX, oldPY, px, py), 3);
-                textBox1.Text += "Angle = " + Angle1.ToString() +
+                angle = Math.Round(Angle(oldPX, oldPY, px, py), 3);
+                textBox1.Text += "Angle = " + angle.ToString() +
                      "Degrees :" + px.ToString() + "," + py.ToString() + "\n";
                 
                 oldPX = px;
@@ -75,7 +75,7 @@ namespace SilverlightApplication3
             image1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             
             LayoutRoot.Children.Add(image1);            
-            rotateImage(Angle1, image1);
+            rotateImage(angle, image1);
         }
         /// <summary>
         /// Returns degrees in [0, 360). Screen y grows downward, so 90 points down. For dx = 1 and
