@@ -48,8 +48,8 @@ namespace SilverlightApplication3
             // lands just above 1.
             for (double t = .99; t < 1.001; t = t + .01)
             {
-                px = (double)((1 - t) * (1 - t)) * p0.X + 2 * t * (1 - t) * p1.X + t * t * p2.X;
-                py = (double)((1 - t) * (1 - t)) * p0.Y + 2 * t * (1 - t) * p1.Y + t * t * p2.Y;
+                px = (1 - t) * (1 - t) * p0.X + 2 * t * (1 - t) * p1.X + t * t * p2.X;
+                py = (1 - t) * (1 - t) * p0.Y + 2 * t * (1 - t) * p1.Y + t * t * p2.Y;
                 px = Math.Round(px, 3);
                 py = Math.Round(py, 3);
                 // oldPX and oldPY start at 0, so the first angle is taken from the origin. Only
